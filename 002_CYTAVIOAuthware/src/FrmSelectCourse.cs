@@ -4,7 +4,7 @@ using CYTAVIO.Authware.DataModel;
 using System.Text;
 using CYTAVIO.Authware.BusinessRule;
 using System.Collections.Generic;
-using CYTAVIO.Authware.DataModel.UploadWare;
+using static CYTAVIO.Authware.DataModel.UploadWare;
 
 namespace CYTAVIO.Authware
 {

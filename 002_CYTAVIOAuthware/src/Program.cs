@@ -5,7 +5,6 @@ using System.Reflection;
 using System.IO;
 using CYTAVIO.Authware.BusinessRule;
 using CYTAVIO.Authware.Controller;
-using CYTAVIO.Authware.DataModel.Managers;
 using CYTAVIO.Authware.NetworkProxy.WebServer;
 using CYTAVIO.Authware.Utility;
 

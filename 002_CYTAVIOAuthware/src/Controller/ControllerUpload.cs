@@ -7,7 +7,7 @@ using CYTAVIO.Authware.BusinessRule;
 using System.IO;
 using CYTAVIO.Authware.NetworkProxy;
 using CYTAVIO.Authware.Utility;
-using CYTAVIO.Authware.DataModel.UploadWare;
+using static CYTAVIO.Authware.DataModel.UploadWare;
 using CYTAVIO.Authware.Properties;
 using System.Windows.Forms;
 

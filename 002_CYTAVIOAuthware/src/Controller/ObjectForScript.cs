@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using CYTAVIO.Authware.ViewModel;
-using CYTAVIO.Authware.DataModel.UploadWare;
+using static CYTAVIO.Authware.DataModel.UploadWare;
 namespace CYTAVIO.Authware.Controller
 {
     /// <summary>
