@@ -269,7 +269,7 @@ namespace CYTAVIO.Authware
         {
             if (this.webBrowser1.Document == null)
                 return;
-            HtmlElement element = this.webBrowser1.Document.GetElementById("up_" + videoId);
+            HtmlElement element = this.webBrowser1.Document.GetElementById("progress_" + videoId);
             if (element != null)
                 element.InnerText = text;
         }
