@@ -123,7 +123,6 @@ namespace CYTAVIO.Authware {
                     }
 
                 }
-                e.Graphics.Dispose();
             }
             catch (Exception ex) {
                 // Drawing errors are shown to the user instead of propagating out of the paint.
