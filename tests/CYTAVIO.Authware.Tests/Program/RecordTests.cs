@@ -37,29 +37,22 @@ namespace CYTAVIO.Authware.Tests
         public void RecordsALessonWithPauseAndContinue()
         {
             ControllerClassRecord record = Open(null);
-            bool pauseEnabled = false;
-            using (var dialogs = new Dialogs(form =>
+            using (var dialogs = new Dialogs(form => form.DialogResult = DialogResult.OK))
             {
-                if (!(form is FrmClassRecord))
-                {
-                    form.DialogResult = DialogResult.OK;   // the countdown
-                    return;
-                }
+                FrmClassRecord form = record.Form;
+                form.Show();
                 Dialogs.Click(form, "PBBeginRecord");
                 Wait(2000);
-                pauseEnabled = form.Controls.Find("PBPauseRecord", true)[0].Enabled;
+                Assert.True(form.Controls.Find("PBPauseRecord", true)[0].Enabled);
                 Dialogs.Click(form, "PBPauseRecord");
                 Wait(500);
                 Dialogs.Click(form, "PBPauseRecord");
                 Wait(1500);
                 Dialogs.Click(form, "PBEndRecord");
-            }))
-            {
-                Assert.Equal(DialogResult.OK, record.Form.ShowDialog());
-                Assert.StartsWith("FrmCountDown", dialogs.Seen[1]);
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+                Assert.StartsWith("FrmCountDown", dialogs.Seen.Single());
+                form.Dispose();
             }
-            record.Form.Dispose();
-            Assert.True(pauseEnabled);
             Assert.True(File.Exists(record.Model.RecordVideoFilePath), record.Model.RecordVideoFilePath);
         }
 
@@ -78,7 +71,7 @@ namespace CYTAVIO.Authware.Tests
                 ControllerClassRecord word = Open(doc);
                 word.Form.Show();
                 TabControl tab = (TabControl)word.Form.Controls.Find("tabBoard", true)[0];
-                Assert.Equal(1, tab.TabPages.Count);
+                Assert.Single(tab.TabPages);
                 Assert.Contains("讲义转换失败", dialogs.Seen.Single());
                 word.Form.Dispose();
 
