@@ -81,7 +81,7 @@ namespace CYTAVIO.Authware.Controller
                         }
                         try
                         {
-                            XmlNode node4 = document2.SelectSingleNode("root/files/file[@name='" + item.FileName + "']");
+                            XmlNode node4 = document2.SelectSingleNode("root/files/file[@filename='" + item.FileName + "']");
                             item.LocalVersion = node4.Attributes["ver"].InnerText;
                         }
                         catch
@@ -93,6 +93,7 @@ namespace CYTAVIO.Authware.Controller
                             this.FileLists.Add(item);
                         }
                     }
+                    this.Model.IsNeedUpdate = this.FileLists.Count > 0;
                     if (this.FileLists.Count > 0)
                     {
                         this.Model.NotifyInfo = "发现了新的版本 " + version.ToString() + "，请点击下面的按钮进行更新";
