@@ -70,7 +70,7 @@ namespace CYTAVIO.Authware.NetworkProxy
                 if (createFolders)
                 {
                     // Each folder of the path in turn; MKD of a folder that exists fails and is ignored.
-                    string folder = remote.GetLeftPart(UriPartial.Authority);
+                    string folder = remote.GetLeftPart(UriPartial.Authority) + "/";
                     for (int i = 1; i < remote.Segments.Length - 1; i++)
                     {
                         folder += remote.Segments[i];
