@@ -7,7 +7,7 @@ Course site: POST http://www.lessonrecorder.example/api/<call> with form fields,
   ping -> ok; getfilename -> a new unique name; getuploadpath -> $STUB_FTP_ROOT (the local FTP server);
   login username,password -> the user id from users.json, or 0; saveware <fields> -> new id;
   updateware id,<fields> -> id, or 0 when unknown; checkware id -> 1 or 0.
-  Saved courses are kept in a JSON file in a temporary folder.
+  Saved courses are kept as JSON in a temporary file.
 Update host: GET http://update-host.example/update/<file> serves stubs/server/update/<file>.
 """
 import json, os, sys, tempfile, uuid
@@ -16,12 +16,13 @@ from urllib.parse import urlsplit, parse_qs
 
 HERE = os.path.dirname(os.path.abspath(__file__))
 USERS = json.load(open(os.path.join(HERE, "users.json"), encoding="utf-8"))
-WARES = os.path.join(tempfile.mkdtemp(prefix="stub-site-"), "wares.json")
-json.dump({}, open(WARES, "w"))
+WARES = tempfile.TemporaryFile("w+", encoding="utf-8")  # removed by the system when the server ends
+json.dump({}, WARES)
 
 
 def site(call, form):
-    wares = json.load(open(WARES, encoding="utf-8"))
+    WARES.seek(0)
+    wares = json.load(WARES)
     if call == "ping":
         return "ok"
     if call == "getfilename":
@@ -38,7 +39,9 @@ def site(call, form):
     elif call != "updateware" or form.get("id") not in wares:
         return "0"
     wares[form["id"]] = form
-    json.dump(wares, open(WARES, "w", encoding="utf-8"), ensure_ascii=False)
+    WARES.seek(0)
+    WARES.truncate()
+    json.dump(wares, WARES, ensure_ascii=False)
     return form["id"]
 
 

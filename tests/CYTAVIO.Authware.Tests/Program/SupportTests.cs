@@ -21,6 +21,7 @@ namespace CYTAVIO.Authware.Tests
     public sealed class SiteStandIn : IDisposable
     {
         readonly Process server;
+        readonly IWebProxy before = WebRequest.DefaultWebProxy;
         readonly string web = Path.Combine(Application.StartupPath, "web");
         readonly bool madeWeb;
 
@@ -56,6 +57,7 @@ namespace CYTAVIO.Authware.Tests
         public void Dispose()
         {
             server.Kill();
+            WebRequest.DefaultWebProxy = before;
             if (madeWeb) Directory.Delete(web, true);
         }
     }
