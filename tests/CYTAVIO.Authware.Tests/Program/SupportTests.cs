@@ -6,7 +6,6 @@ using System.Net.Sockets;
 using System.Text;
 using System.Windows.Forms;
 using CYTAVIO.Authware.Controller;
-using CYTAVIO.Authware.NetworkProxy;
 using CYTAVIO.Authware.NetworkProxy.WebServer;
 using CYTAVIO.Authware.Utility;
 using WebProxy = CYTAVIO.Authware.NetworkProxy.WebProxy;
