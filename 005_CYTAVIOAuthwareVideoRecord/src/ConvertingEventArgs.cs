@@ -32,6 +32,11 @@ namespace CYTAVIO.Authware.VideoRecord
             protected set { pageIndex = value; }
         }
 
+        /// <summary>总进度（即 PageCount）。</summary>
+        public int TotalProgress => pageCount;
+        /// <summary>当前进度（即 PageIndex）。</summary>
+        public int CureentProgress => pageIndex;
+
         private int pageCount;
 
         public int PageCount
