@@ -1,8 +1,10 @@
 using System;
-using System.Linq;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using CYTAVIO.Authware.Controller;
+using UploadWareDetail = CYTAVIO.Authware.DataModel.UploadWare.UploadWareDetail;
 using Xunit;
 
 namespace CYTAVIO.Authware.Tests
@@ -11,12 +13,14 @@ namespace CYTAVIO.Authware.Tests
     /// 发布课程：ControllerUpload 与真实的 FrmUpload（在 Xvfb 下），从发布的数据库的新副本开始。
     /// </summary>
     [Collection("database")]
-    public class UploadTests
+    public class UploadTests : IClassFixture<StandIns>
     {
         static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
+        readonly StandIns standIns;
 
-        public UploadTests()
+        public UploadTests(StandIns standIns)
         {
+            this.standIns = standIns;
             Directory.CreateDirectory(Path.Combine(Bin, "db"));
             File.Copy(Path.Combine(Bin, "shipped", "database.db"), Path.Combine(Bin, "db", "database.db"), true);
         }
@@ -70,6 +74,77 @@ namespace CYTAVIO.Authware.Tests
             Assert.Equal(9.5m, controller.Model.Price);
             Assert.False(controller.Model.IsFee);
             form.Dispose();
+        }
+
+        [Fact]
+        public void Publish_NewCourse_SendsEveryFileOverFtpAndRegistersTheCourse()
+        {
+            // 两个已转换的视频：视频、试看片段和8张图片，各为测试写的小文件；选择结果即 FrmSelectCourse 给出的列表。
+            string folder = Path.Combine(Path.GetTempPath(), "upload-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            List<UploadWareDetail> selected = new List<UploadWareDetail>();
+            foreach (string name in new[] { "第一课", "第二课" })
+            {
+                foreach (string suffix in new[] { ".flv", "_audition.flv" }.Concat(Enumerable.Range(1, 8).Select(i => "_" + i + ".jpeg")))
+                    File.WriteAllText(Path.Combine(folder, name + suffix), name + suffix);
+                DataModel.LocalVideo video = new DataModel.LocalVideo
+                {
+                    VideoID = Guid.NewGuid(), VideoName = name, VideoPath = Path.Combine(folder, name + ".flv"), FileName = name + ".flv",
+                    SourceFile = name + ".avi", FileSize = 2048, TimeLength = 60, CheckSum = new byte[] { 1 }, VideoType = "I", AddTime = DateTime.Now
+                };
+                new BusinessRule.LocalVideo().InsertVideoItem(video);
+                selected.Add(new UploadWareDetail
+                {
+                    VideoID = video.VideoID, VideoName = name, VideoPath = video.VideoPath, FileName = video.FileName, FileSize = 2048,
+                    TimeLength = 60, CheckSum = video.CheckSum, VideoType = "I", AddTime = video.AddTime, IsDownLoading = 1, IsWatchOnline = 1
+                });
+            }
+            Utility.Utility.UserName = "teacher";
+            Utility.Utility.UserID = 1;
+
+            ControllerUpload controller = new ControllerUpload(new FrmUpload());
+            controller.Model.Name = "英语入门";
+            controller.Model.ClassID = 201;
+            controller.Model.ClassIntro = "简介";
+            controller.Model.IsFee = true;
+            controller.Model.SelectedVideoList = selected;
+            FrmUpload form = controller.Form;
+            form.UploadStep = UploadStep.Step2;
+            using (Dialogs dialogs = new Dialogs(f =>
+            {
+                if (f is FrmUpload)
+                {
+                    // 步骤2的下一步：SaveUploadList，进入步骤3开始上传。
+                    f.BeginInvoke(new MethodInvoker(() => Dialogs.Click(f, "PBNext")));
+                    return;
+                }
+                if (f is FrmConfirm)
+                {
+                    f.DialogResult = DialogResult.OK;   // 上传中关闭时的确认
+                    return;
+                }
+                // 发布成功后点完成关闭窗体；其他提示（失败）后关闭窗体，由断言报告。
+                bool published = Dialogs.TextOf(f).Contains("发布成功");
+                f.Close();
+                form.BeginInvoke(new MethodInvoker(() =>
+                {
+                    if (published) Dialogs.Click(form, "PBNext"); else form.Close();
+                }));
+            }))
+            {
+                form.ShowDialog();
+                Assert.Matches("^FrmAlert: .*发布成功", dialogs.Seen.Last());
+            }
+            form.Dispose();
+
+            // 每个视频10个文件，远程名以 SaveUploadList 取得的文件名开头。
+            foreach (UploadWareDetail v in selected)
+                Assert.Equal(10, Directory.GetFiles(standIns.FtpFolder, v.RemoteFileName + "*", SearchOption.AllDirectories).Length);
+            DataModel.UploadWare ware = new BusinessRule.UploadWare().GetUploadList().Single(w => w.WareID == controller.Model.WareID);
+            Assert.Equal(1, ware.UploadStatus);
+            Assert.True(ware.RemoteWareID > 0);
+            Assert.Empty(ware.FileList);
+            Directory.Delete(folder, true);
         }
     }
 }
