@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -10,15 +11,50 @@ using Xunit;
 namespace CYTAVIO.Authware.Tests
 {
     /// <summary>
+    /// 课程网站的 FTP 替身（Debian 的 pyftpdlib，写入一个临时目录），以及上传路径指向它的 stubs/server（SiteStandIn）。
+    /// </summary>
+    public sealed class FtpStandIn : IDisposable
+    {
+        public readonly string FtpFolder = Path.Combine(Path.GetTempPath(), "ftp-" + Guid.NewGuid().ToString("N"));
+        readonly Process ftp;
+        readonly SiteStandIn site;
+
+        public FtpStandIn()
+        {
+            Directory.CreateDirectory(FtpFolder);
+            int port = SiteStandIn.FreePort();
+            ftp = Process.Start(new ProcessStartInfo("/usr/bin/python3",
+                "-m pyftpdlib -i 127.0.0.1 -p " + port + " -w -d \"" + FtpFolder + "\" -u teacher -P secret")
+                { UseShellExecute = false, RedirectStandardError = true });
+            ftp.BeginErrorReadLine();
+            // 等 FTP 服务开始监听，再启动网站替身（它从环境变量取上传路径）。
+            for (int i = 0; i < 50; i++)
+            {
+                try { new System.Net.Sockets.TcpClient("127.0.0.1", port).Close(); break; }
+                catch (System.Net.Sockets.SocketException) { System.Threading.Thread.Sleep(100); }
+            }
+            Environment.SetEnvironmentVariable("STUB_FTP_ROOT", "ftp://teacher:secret@127.0.0.1:" + port + "/");
+            site = new SiteStandIn();
+        }
+
+        public void Dispose()
+        {
+            site.Dispose();
+            ftp.Kill();
+            Directory.Delete(FtpFolder, true);
+        }
+    }
+
+    /// <summary>
     /// 发布课程：ControllerUpload 与真实的 FrmUpload（在 Xvfb 下），从发布的数据库的新副本开始。
     /// </summary>
     [Collection("database")]
-    public class UploadTests : IClassFixture<StandIns>
+    public class UploadTests : IClassFixture<FtpStandIn>
     {
         static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
-        readonly StandIns standIns;
+        readonly FtpStandIn standIns;
 
-        public UploadTests(StandIns standIns)
+        public UploadTests(FtpStandIn standIns)
         {
             this.standIns = standIns;
             Directory.CreateDirectory(Path.Combine(Bin, "db"));
