@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
+// The timer of Dialogs sees the open forms of every test thread, so tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace CYTAVIO.Authware.Tests
 {
     /// <summary>

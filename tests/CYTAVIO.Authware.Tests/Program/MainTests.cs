@@ -176,9 +176,8 @@ namespace CYTAVIO.Authware.Tests
     }
 
     /// <summary>
-    /// 登录：FrmMain 的登录按钮打开 FrmLogin，经 stubs/server 登录。与 MainTests 同一集合，窗体不在两个线程上同时运行。
+    /// 登录：FrmMain 的登录按钮打开 FrmLogin，经 stubs/server 登录。
     /// </summary>
-    [Collection("database")]
     public class LoginTests : IClassFixture<SiteStandIn>
     {
         [Fact]
