@@ -236,6 +236,7 @@ namespace CYTAVIO.Authware.Controller
         {
             VideoConvert convert = new VideoConvert();
             VideoConvertTask task = convert.GetTask(TaskID);
+            convert.StartTask(TaskID);
             string str = Application.StartupPath + @"\tmpFile\tmp.png";
             try
             {
