@@ -26,7 +26,7 @@ namespace CYTAVIO.Authware.DataAccess
  
             // The database file path is fixed relative to the application base directory, under
             // db\database.db.
-            conn = new SQLiteConnection("Data Source=" + AppDomain.CurrentDomain.BaseDirectory + "\\db\\database.db");
+            conn = new SQLiteConnection("Data Source=" + AppDomain.CurrentDomain.BaseDirectory + "\\db\\database.db;FailIfMissing=True");
  
         }
         

@@ -19,29 +19,38 @@ namespace CYTAVIO.Authware.Tests
         const string FlashKey = @"SOFTWARE\Macromedia\FlashPlayerActiveX";
         static readonly Type program = typeof(FrmMain).Assembly.GetType("CYTAVIO.Authware.Program");
 
-        /// <summary>Runs Main, answers each message box with Cancel and closes the main window once it shows.</summary>
+        /// <summary>
+        /// Runs Main on a thread of its own, as a started program has (its mutex goes with the thread), answers each
+        /// message box with Cancel and closes the main window once it shows.
+        /// </summary>
         /// <returns>The message boxes' texts, then "FrmMain" if the main window showed.</returns>
         static List<string> RunMain()
         {
             List<string> seen = new List<string>();
-            using (new Dialogs(f =>
+            Thread thread = new Thread(() =>
             {
-                seen.Add(f.GetType().Name + ": " + f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f));
-                f.DialogResult = DialogResult.Cancel;
-            }))
-            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 500 })
-            {
-                timer.Tick += (o, e) =>
+                using (new Dialogs(f =>
                 {
-                    FrmMain main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
-                    if (main == null) return;
-                    seen.Add("FrmMain");
-                    main.Close();
-                };
-                timer.Start();
-                // As the program is started: ExecuteAssembly runs Main and makes the program the entry assembly.
-                AppDomain.CurrentDomain.ExecuteAssembly(typeof(FrmMain).Assembly.Location);
-            }
+                    seen.Add(f.GetType().Name + ": " + f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f));
+                    f.DialogResult = DialogResult.Cancel;
+                }))
+                using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 500 })
+                {
+                    timer.Tick += (o, e) =>
+                    {
+                        FrmMain main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
+                        if (main == null) return;
+                        seen.Add("FrmMain");
+                        main.Close();
+                    };
+                    timer.Start();
+                    // As the program is started: ExecuteAssembly runs Main and makes the program the entry assembly.
+                    AppDomain.CurrentDomain.ExecuteAssembly(typeof(FrmMain).Assembly.Location);
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            thread.Join();
             return seen;
         }
 
@@ -54,7 +63,7 @@ namespace CYTAVIO.Authware.Tests
         }
 
         [Fact]
-        public void Main_AsksForFlash_RefusesASecondCopy_OpensTheMainWindowAndDeletesUsedFilesAtExit()
+        public void Main_AsksForFlash_RefusesASecondCopyAndAMissingDatabase_OpensTheMainWindowAndDeletesUsedFilesAtExit()
         {
             // The first missing key of the path is removed again afterwards.
             string added = new[] { "SOFTWARE", @"SOFTWARE\Macromedia", FlashKey }.FirstOrDefault(k => !Exists(k));
@@ -77,9 +86,14 @@ namespace CYTAVIO.Authware.Tests
                     held.ReleaseMutex();
                 }
 
-                // A full start: the main window opens; at exit the used files are deleted.
+                // No database file: the message, and no empty database is left in its place.
                 string db = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "db");
                 Directory.CreateDirectory(db);
+                File.Delete(Path.Combine(db, "database.db"));
+                Assert.Equal("MessageBoxForm: 无法打开数据库，请重新安装软件", RunMain().Single());
+                Assert.False(File.Exists(Path.Combine(db, "database.db")));
+
+                // A full start: the main window opens; at exit the used files are deleted.
                 File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "shipped", "database.db"), Path.Combine(db, "database.db"), true);
                 string used = Path.GetTempFileName();
                 Utility.Utility.UsedFileList.Add(used);
