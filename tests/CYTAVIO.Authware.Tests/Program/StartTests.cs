@@ -82,6 +82,7 @@ namespace CYTAVIO.Authware.Tests
                 {
                     Assert.True(created);
                     Assert.Equal("MessageBoxForm: 程序已经在运行了", RunMain().Single());
+                    // Both handles closed and released, so the name is free for the next start.
                     program.GetMethod("ReleaseMutex").Invoke(null, null);
                     held.ReleaseMutex();
                 }
