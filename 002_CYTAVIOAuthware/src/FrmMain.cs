@@ -110,6 +110,8 @@ namespace CYTAVIO.Authware
             // 未完成发布：继续发布和添加视频需要登录
             this.PBContinueUpload.Click += (o, e) => this.WithSelected<DataModel.UploadWare>(this.lvUpload, w =>
             {
+                // 已发布的课程没有待上传的视频
+                if (w.UploadStatus == 1) { FrmAlert.Show("课程已经发布"); return; }
                 if (!this.Login()) return;
                 this.Controller.ShowUpload(w);
                 this.Controller.ShowUploadList();
