@@ -182,5 +182,64 @@ namespace CYTAVIO.Authware.Tests
             Assert.Empty(ware.FileList);
             Directory.Delete(folder, true);
         }
+
+        [Fact]
+        public void ContinueUpload_FromTheMainWindow_SendsTheFilesAndPublishes_ThenIsRefused()
+        {
+            // 一门未完成的课程，如 SaveUploadList 所存：一个已转换的视频（视频、试看片段和8张图片），状态0。
+            string folder = Path.Combine(Path.GetTempPath(), "continue-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            foreach (string suffix in new[] { ".flv", "_audition.flv" }.Concat(Enumerable.Range(1, 8).Select(i => "_" + i + ".jpeg")))
+                File.WriteAllText(Path.Combine(folder, "第一课" + suffix), suffix);
+            DataModel.LocalVideo video = new DataModel.LocalVideo
+            {
+                VideoID = Guid.NewGuid(), VideoName = "第一课", VideoPath = Path.Combine(folder, "第一课.flv"), FileName = "第一课.flv",
+                SourceFile = "第一课.avi", FileSize = 2048, TimeLength = 60, CheckSum = new byte[] { 1 }, VideoType = "I", AddTime = DateTime.Now
+            };
+            new BusinessRule.LocalVideo().InsertVideoItem(video);
+            string remote = Guid.NewGuid().ToString("N");
+            new BusinessRule.UploadWare().InsertUploadWareItem(new DataModel.UploadWare
+            {
+                WareID = Guid.NewGuid(), WareName = "数学", WareSortID = 201, WareIntroText = "简介", UserName = "teacher",
+                FileList = new List<UploadWareDetail> { new UploadWareDetail { VideoID = video.VideoID, RemoteFileName = remote, IsDownLoading = 1, IsWatchOnline = 1 } }
+            });
+            Utility.Utility.UserName = "teacher";
+            Utility.Utility.UserID = 1;
+
+            ControllerMain controller = new ControllerMain(new FrmMain());
+            Assert.NotEqual(IntPtr.Zero, controller.form.Handle);
+            controller.ShowUploadList();
+            ListView uploads = Find<ListView>(controller.form, "lvUpload");
+            Assert.NotEqual(IntPtr.Zero, uploads.Handle);
+            uploads.Items[0].Selected = true;
+            int uploadWindows = 0;
+            using (Dialogs dialogs = new Dialogs(f =>
+            {
+                // 已发布的课程再打开上传窗体时关掉它，断言报告。
+                if (f is FrmUpload)
+                {
+                    if (++uploadWindows > 1) f.BeginInvoke(new MethodInvoker(f.Close));
+                    return;
+                }
+                f.Close();
+                // 发布成功后点完成关闭上传窗体。
+                FrmUpload upload = Application.OpenForms.OfType<FrmUpload>().FirstOrDefault();
+                if (upload != null) upload.BeginInvoke(new MethodInvoker(() => Dialogs.Click(upload, "PBNext")));
+            }))
+            {
+                Dialogs.Click(controller.form, "PBContinueUpload");
+                Assert.Equal("已发布", uploads.Items[0].SubItems[3].Text);
+                uploads.Items[0].Selected = true;
+                Dialogs.Click(controller.form, "PBContinueUpload");
+                string[] alerts = dialogs.Seen.Where(t => t.StartsWith("FrmAlert")).ToArray();
+                Assert.Equal(2, alerts.Length);
+                Assert.Contains("发布成功", alerts[0]);
+                Assert.Contains("课程已经发布", alerts[1]);
+            }
+            controller.form.Dispose();
+            Assert.Equal(10, Directory.GetFiles(standIns.FtpFolder, remote + "*", SearchOption.AllDirectories).Length);
+            Assert.Equal(1, new BusinessRule.UploadWare().GetUploadList().Single().UploadStatus);
+            Directory.Delete(folder, true);
+        }
     }
 }
