@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Windows.Forms;
@@ -55,7 +54,7 @@ namespace CYTAVIO.Authware.NetworkProxy
         {
             try
             {
-                Process.Start(url);
+                Utility.Utility.ExecuteCommand(url);
             }
             catch
             {

@@ -73,6 +73,12 @@ namespace CYTAVIO.Authware.Utility
         /// </summary>
         public static void ExecuteCommand(string path)
         {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                // Mono's shell start does not reach the desktop's opener: xdg-open opens the file, folder or address.
+                Process.Start("xdg-open", "\"" + path.Replace('\\', '/') + "\"");
+                return;
+            }
             Process.Start(new ProcessStartInfo(path) { UseShellExecute = true });
         }
 
