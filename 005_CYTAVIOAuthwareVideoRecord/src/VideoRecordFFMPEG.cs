@@ -65,7 +65,8 @@ namespace CYTAVIO.Authware.VideoRecord
                 {
                     // 非“q”结束（退出码非 0）即录制失败：片段作废，回到暂停。
                     Process exited = (Process)o;
-                    exited.WaitForExit();
+                    // EndRecord may wait for the same process: the waits take turns (Mono's wait for the log's end is not thread-safe).
+                    lock (exited) exited.WaitForExit();
                     if (exited.ExitCode == 0) return;
                     if (exited == process)
                     {
@@ -87,7 +88,7 @@ namespace CYTAVIO.Authware.VideoRecord
             process = null;
             recording.StandardInput.Write("q");
             recording.StandardInput.Flush();
-            recording.WaitForExit();
+            lock (recording) recording.WaitForExit();
             if (recording.ExitCode == 0) segments.Add(segment);
             ChangeState(RecordStates.Pause);
         }
