@@ -1,6 +1,3 @@
-using System.ComponentModel;
-using System.Drawing;
-using System.Windows.Forms;
 using CYTAVIO.Authware.Properties;
 
 namespace CYTAVIO.Authware
@@ -8,74 +5,14 @@ namespace CYTAVIO.Authware
     /// <summary>
     /// 文档转换窗体：打开网站的PDF转换页面
     /// </summary>
-    public class FrmConvertPDF : FormBase
+    public class FrmConvertPDF : FrmEditUpload
     {
-        private IContainer components;
-        private PictureBox PBClose;
-        private WebBrowser wbPage;
-
         /// <summary>
         /// 构造
         /// </summary>
         public FrmConvertPDF()
+            : base(Resources.UrlPDFConvert)
         {
-            InitializeComponent();
-
-            this.Paint += this.PaintBorder;
-            this.PBClose.Click += (o, e) => this.Close();
-            this.wbPage.Navigate(Resources.UrlPDFConvert);
-        }
-
-        /// <summary>
-        /// 释放资源
-        /// </summary>
-        /// <param name="disposing">是否释放托管资源</param>
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-
-        private void InitializeComponent()
-        {
-            this.PBClose = new PictureBox();
-            this.wbPage = new WebBrowser();
-            ((ISupportInitialize)(this.PBClose)).BeginInit();
-            this.SuspendLayout();
-            // 
-            // PBClose
-            // 
-            this.PBClose.Cursor = Cursors.Hand;
-            this.PBClose.Image = Resources.ButtonClose;
-            this.PBClose.Location = new Point(774, 12);
-            this.PBClose.Name = "PBClose";
-            this.PBClose.Size = new Size(14, 14);
-            this.PBClose.TabIndex = 1;
-            this.PBClose.TabStop = false;
-            // 
-            // wbPage
-            // 
-            this.wbPage.Location = new Point(1, 36);
-            this.wbPage.MinimumSize = new Size(20, 20);
-            this.wbPage.Name = "wbPage";
-            this.wbPage.ScriptErrorsSuppressed = true;
-            this.wbPage.Size = new Size(798, 563);
-            this.wbPage.TabIndex = 2;
-            // 
-            // FrmConvertPDF
-            // 
-            this.AutoScaleDimensions = new SizeF(6F, 12F);
-            this.AutoScaleMode = AutoScaleMode.Font;
-            this.ClientSize = new Size(800, 600);
-            this.Controls.Add(this.wbPage);
-            this.Controls.Add(this.PBClose);
-            this.Name = "FrmConvertPDF";
-            this.Text = "FrmConvertPDF";
-            ((ISupportInitialize)(this.PBClose)).EndInit();
-            this.ResumeLayout(false);
         }
     }
 }

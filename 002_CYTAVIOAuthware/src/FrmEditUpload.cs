@@ -19,12 +19,21 @@ namespace CYTAVIO.Authware
         /// </summary>
         /// <param name="remoteWareId">网站上的课程ID</param>
         public FrmEditUpload(int remoteWareId)
+            : this(Resources.UrlModifyUpload + remoteWareId)
+        {
+        }
+
+        /// <summary>
+        /// 构造：窗体中打开网站的页面
+        /// </summary>
+        /// <param name="url">页面地址</param>
+        protected FrmEditUpload(string url)
         {
             InitializeComponent();
 
             this.Paint += this.PaintBorder;
             this.PBClose.Click += (o, e) => this.Close();
-            this.wbPage.Navigate(Resources.UrlModifyUpload + remoteWareId);
+            this.wbPage.Navigate(url);
         }
 
         /// <summary>
