@@ -36,6 +36,11 @@ namespace CYTAVIO.Authware
         [DllImport("user32.dll")]
         protected static extern IntPtr SetParent(IntPtr hWndChild, IntPtr hWndNewParent);
 
+        /// <summary>
+        /// The screen point of the last press or move of a drag, for moving the form on Unix.
+        /// </summary>
+        private Point? movePoint;
+
         public FormBase()
         {
             InitializeComponent();
@@ -47,6 +52,18 @@ namespace CYTAVIO.Authware
             if (this.GetType() != typeof(FrmClassRecord))
             {
                 this.SetMove(this.Handle);
+            }
+        }
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            // On Unix the form follows the mouse by the distance moved while the left button stays down.
+            if (this.movePoint.HasValue && e.Button == MouseButtons.Left)
+            {
+                Point point = Control.MousePosition;
+                this.Location += new Size(point.X - this.movePoint.Value.X, point.Y - this.movePoint.Value.Y);
+                this.movePoint = point;
             }
         }
 
@@ -80,6 +97,12 @@ namespace CYTAVIO.Authware
 
         protected void SetMove(IntPtr handler)
         {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                // Mono has no user32: the press is remembered and OnMouseMove moves the form.
+                this.movePoint = Control.MousePosition;
+                return;
+            }
             // The form holds mouse capture after the press, so capture is released first and the
             // move loop can take the mouse.
             ReleaseCapture();    

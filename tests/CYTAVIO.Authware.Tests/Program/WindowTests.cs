@@ -1,0 +1,36 @@
+using System;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace CYTAVIO.Authware.Tests
+{
+    /// <summary>
+    /// 窗体的鼠标操作：拖动 FormBase 窗体的空白处移动窗体（Xvfb 下，鼠标由 Cursor.Position 移动）。
+    /// </summary>
+    public class WindowTests
+    {
+        static void Raise(Control control, string name, EventArgs e)
+        {
+            typeof(Control).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });
+        }
+
+        static MouseEventArgs Left => new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0);
+
+        [Fact]
+        public void FormBase_DragOnTheEmptyPartMovesTheWindow()
+        {
+            using (FrmLogin form = new FrmLogin())
+            {
+                form.Show();
+                Point start = form.Location;
+                Cursor.Position = new Point(start.X + 10, start.Y + 10);
+                Raise(form, "OnMouseDown", Left);
+                Cursor.Position = new Point(start.X + 40, start.Y + 30);
+                Raise(form, "OnMouseMove", Left);
+                Assert.Equal(new Point(start.X + 30, start.Y + 20), form.Location);
+            }
+        }
+    }
+}
