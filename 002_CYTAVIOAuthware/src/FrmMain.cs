@@ -340,9 +340,9 @@ namespace CYTAVIO.Authware
             base.Dispose(disposing);
         }
 
-        private static PictureBox NewButton(Control parent, string name, Image image, int x, int y, int width, int height)
+        private static PictureBox NewButton(Control parent, string name, Image image, int x, int y, int width, int height, Image mouseOver = null, Image mouseDown = null)
         {
-            PictureBox button = new PictureBox();
+            PictureBox button = mouseOver == null ? new PictureBox() : new PictureBoxBar { ImageNormal = image, ImageMouseOver = mouseOver, ImageMouseDown = mouseDown };
             button.Cursor = Cursors.Hand;
             button.Image = image;
             button.Location = new Point(x, y);
@@ -410,23 +410,23 @@ namespace CYTAVIO.Authware
             PBPublish = NewButton(pnlIndex, "PBPublish", Resources.IndexPublishClass, 599, 220, 240, 200);
 
             pnlMyClass = NewPage(this, new Panel(), "pnlMyClass", 1, 100, 898, 499);
-            PBPreview = NewButton(pnlMyClass, "PBPreview", Resources.ButtonOverView, 20, 14, 100, 32);
-            PBOpenFolder = NewButton(pnlMyClass, "PBOpenFolder", Resources.ButtonOpenFolder, 130, 14, 100, 32);
-            PBDeleteVideo = NewButton(pnlMyClass, "PBDeleteVideo", Resources.ButtonDeleteVideo, 240, 14, 100, 32);
+            PBPreview = NewButton(pnlMyClass, "PBPreview", Resources.ButtonOverView, 20, 14, 100, 32, Resources.ButtonOverViewMouseOver, Resources.ButtonOverViewMouseDown);
+            PBOpenFolder = NewButton(pnlMyClass, "PBOpenFolder", Resources.ButtonOpenFolder, 130, 14, 100, 32, Resources.ButtonOpenFolderMouseOver, Resources.ButtonOpenFolderMouseDown);
+            PBDeleteVideo = NewButton(pnlMyClass, "PBDeleteVideo", Resources.ButtonDeleteVideo, 240, 14, 100, 32, Resources.ButtonDeleteVideoMouseOver, Resources.ButtonDeleteVideoMouseDown);
             lvVideo = NewList(pnlMyClass, new ListView(), "lvVideo", "视频名称", "添加时间", "大小", "时长");
 
             pnlVideoConvert = NewPage(this, new Panel(), "pnlVideoConvert", 1, 100, 898, 499);
-            PBAddTask = NewButton(pnlVideoConvert, "PBAddTask", Resources.ButtonAddVideo, 20, 14, 100, 32);
-            PBStartConvert = NewButton(pnlVideoConvert, "PBStartConvert", Resources.ButtonContinueConvert, 130, 14, 100, 32);
-            PBStopConvert = NewButton(pnlVideoConvert, "PBStopConvert", Resources.ButtonStopConvert, 240, 14, 100, 32);
-            PBDeleteTask = NewButton(pnlVideoConvert, "PBDeleteTask", Resources.ButtonDeleteFile, 350, 14, 100, 32);
+            PBAddTask = NewButton(pnlVideoConvert, "PBAddTask", Resources.ButtonAddVideo, 20, 14, 100, 32, Resources.ButtonAddVideoMouseOver, Resources.ButtonAddVideoMouseDown);
+            PBStartConvert = NewButton(pnlVideoConvert, "PBStartConvert", Resources.ButtonContinueConvert, 130, 14, 100, 32, Resources.ButtonContinueConvertMouseOver, Resources.ButtonContinueConvertMouseDown);
+            PBStopConvert = NewButton(pnlVideoConvert, "PBStopConvert", Resources.ButtonStopConvert, 240, 14, 100, 32, Resources.ButtonStopConvertMouseOver, Resources.ButtonStopConvertMouseDown);
+            PBDeleteTask = NewButton(pnlVideoConvert, "PBDeleteTask", Resources.ButtonDeleteFile, 350, 14, 100, 32, Resources.ButtonDeleteFileMouseOver, Resources.ButtonDeleteFileMouseDown);
             lvTask = (ListViewWithControls)NewList(pnlVideoConvert, new ListViewWithControls(), "lvTask", "视频名称", "转换进度", "源文件");
 
             pnlUnFinishedUpload = NewPage(this, new Panel(), "pnlUnFinishedUpload", 1, 100, 898, 499);
-            PBContinueUpload = NewButton(pnlUnFinishedUpload, "PBContinueUpload", Resources.ButtonContinueUpload, 20, 14, 100, 32);
-            PBAddUploadVideo = NewButton(pnlUnFinishedUpload, "PBAddUploadVideo", Resources.ButtonPublishAdd, 130, 14, 100, 32);
-            PBModify = NewButton(pnlUnFinishedUpload, "PBModify", Resources.ButtonModify, 240, 14, 100, 32);
-            PBDeleteUpload = NewButton(pnlUnFinishedUpload, "PBDeleteUpload", Resources.ButtonDeletePublish, 350, 14, 100, 32);
+            PBContinueUpload = NewButton(pnlUnFinishedUpload, "PBContinueUpload", Resources.ButtonContinueUpload, 20, 14, 100, 32, Resources.ButtonContinueUploadMouseOver, Resources.ButtonContinueUploadMouseDown);
+            PBAddUploadVideo = NewButton(pnlUnFinishedUpload, "PBAddUploadVideo", Resources.ButtonPublishAdd, 130, 14, 100, 32, Resources.ButtonPublishAddMouseOver, Resources.ButtonPublishAddMouseDown);
+            PBModify = NewButton(pnlUnFinishedUpload, "PBModify", Resources.ButtonModify, 240, 14, 100, 32, Resources.ButtonModifyMouseOver, Resources.ButtonModifyMouseDown);
+            PBDeleteUpload = NewButton(pnlUnFinishedUpload, "PBDeleteUpload", Resources.ButtonDeletePublish, 350, 14, 100, 32, Resources.ButtonDeletePublishMouseOver, Resources.ButtonDeletePublishMouseDown);
             lvUpload = NewList(pnlUnFinishedUpload, new ListView(), "lvUpload", "课程名称", "分类", "视频数", "状态");
 
             pnlPublishedClass = NewPage(this, new Panel(), "pnlPublishedClass", 1, 100, 898, 499);

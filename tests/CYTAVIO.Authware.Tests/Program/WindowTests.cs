@@ -1,13 +1,15 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using CYTAVIO.Authware.Controls;
 using Xunit;
 
 namespace CYTAVIO.Authware.Tests
 {
     /// <summary>
-    /// 窗体的鼠标操作：拖动 FormBase 窗体的空白处移动窗体（Xvfb 下，鼠标由 Cursor.Position 移动）。
+    /// 窗体的鼠标操作：拖动 FormBase 窗体的空白处移动窗体，主窗体页面按钮随鼠标换图（Xvfb 下，鼠标由 Cursor.Position 移动）。
     /// </summary>
     public class WindowTests
     {
@@ -30,6 +32,21 @@ namespace CYTAVIO.Authware.Tests
                 Cursor.Position = new Point(start.X + 40, start.Y + 30);
                 Raise(form, "OnMouseMove", Left);
                 Assert.Equal(new Point(start.X + 30, start.Y + 20), form.Location);
+            }
+        }
+
+        [Fact]
+        public void MainPageButton_ShowsMouseOverThenMouseDownImage()
+        {
+            using (FrmMain form = new FrmMain())
+            {
+                PictureBoxBar button = (PictureBoxBar)form.Controls.Find("PBPreview", true).Single();
+                Assert.Same(button.ImageNormal, button.Image);
+                Raise(button, "OnMouseEnter", EventArgs.Empty);
+                Assert.Same(button.ImageMouseOver, button.Image);
+                Raise(button, "OnMouseDown", Left);
+                Assert.Same(button.ImageMouseDown, button.Image);
+                Assert.NotNull(button.Image);
             }
         }
     }
