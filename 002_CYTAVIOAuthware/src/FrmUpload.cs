@@ -263,7 +263,7 @@ namespace CYTAVIO.Authware
         }
 
         /// <summary>
-        /// 更新上传页面中该视频的状态（页面元素 id 为 "up_" + 视频ID）
+        /// 更新上传页面中该视频的状态（页面元素 id 为 "progress_" + 视频ID）
         /// </summary>
         private void SetItemText(Guid videoId, string text)
         {
