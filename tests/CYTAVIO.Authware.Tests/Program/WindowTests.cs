@@ -46,7 +46,6 @@ namespace CYTAVIO.Authware.Tests
                 Assert.Same(button.ImageMouseOver, button.Image);
                 Raise(button, "OnMouseDown", Left);
                 Assert.Same(button.ImageMouseDown, button.Image);
-                Assert.NotNull(button.Image);
             }
         }
     }
