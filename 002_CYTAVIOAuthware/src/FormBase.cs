@@ -80,6 +80,7 @@ namespace CYTAVIO.Authware
             e.Graphics.DrawLine(pen, 0, 0, c.Width - 1, 0);
             e.Graphics.DrawLine(pen, c.Width - 1, 0, c.Width - 1, c.Height - 1);
             e.Graphics.DrawLine(pen, 0, c.Height - 1, c.Width - 1, c.Height - 1);
+            pen.Dispose();
         }
 
          ///<summary> 
@@ -93,6 +94,7 @@ namespace CYTAVIO.Authware
             this.BackColor = Color.FromArgb(197, 228, 253);
             this.FormBorderStyle = FormBorderStyle.None;
             this.StartPosition = FormStartPosition.CenterScreen;
+            this.ResumeLayout(false);
         }
 
         protected void SetMove(IntPtr handler)
