@@ -97,8 +97,8 @@ namespace CYTAVIO.Authware {
                     using (Pen p = new Pen(Color.Black))
                     {
                         Point p01 = new Point(tabRect.X, tabRect.Y);
-                        Bitmap bmppoint = new Bitmap(Resources.ButtonTabClose);
-                        e.Graphics.DrawImage(bmppoint, p01);
+                        using (Bitmap bmppoint = Resources.ButtonTabClose)
+                            e.Graphics.DrawImage(bmppoint, p01);
 
                     }
                 }
@@ -117,8 +117,8 @@ namespace CYTAVIO.Authware {
                     using (Pen p = new Pen(Color.Black))
                     {
                         Point p01 = new Point(tabRect.X - 25, tabRect.Y);
-                        Bitmap bmppoint = new Bitmap(Resources.ButtonTabPageAdd);
-                        e.Graphics.DrawImage(bmppoint, p01);
+                        using (Bitmap bmppoint = Resources.ButtonTabPageAdd)
+                            e.Graphics.DrawImage(bmppoint, p01);
 
                     }
 
@@ -205,7 +205,7 @@ namespace CYTAVIO.Authware {
             else{
                 ContextMenuStrip menu = (ContextMenuStrip)sender;
                 foreach (TabPage tp in TabPages) {
-                    if ((int)tp.Tag != 0 && tp != SelectedTab)
+                    if (tp.Tag != null && (int)tp.Tag != 0 && tp != SelectedTab)
                         TabPages.Remove(tp);
                 }
             }

@@ -36,6 +36,36 @@ namespace CYTAVIO.Authware.Tests
         }
 
         [Fact]
+        public void FormBase_LaysOutTheForm()
+        {
+            using (FrmLogin form = new FrmLogin())
+            {
+                bool laidOut = false;
+                form.Layout += (o, e) => laidOut = true;
+                form.PerformLayout();
+                Assert.True(laidOut);
+            }
+        }
+
+        [Fact]
+        public void ExpTab_CloseAllOthers_KeepsTheWhiteBoardAndTheAddPageTab()
+        {
+            using (Form form = new Form())
+            {
+                ExpTab tab = new ExpTab();
+                form.Controls.Add(tab);
+                tab.TabPages.Add(new TabPage("白板") { Tag = (int)TabPageType.WhiteBoard });
+                tab.TabPages.Add(new TabPage("讲义1") { Tag = (int)TabPageType.Board });
+                tab.TabPages.Add(new TabPage("讲义2") { Tag = (int)TabPageType.Board });
+                tab.SetPageAddBtn();
+                tab.SelectedIndex = 2;
+                ContextMenuStrip menu = (ContextMenuStrip)typeof(ExpTab).GetField("ContextMenuButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(tab);
+                tab.OnContextMenu_Click(menu, new ToolStripItemClickedEventArgs(menu.Items[1]));
+                Assert.Equal(new[] { "白板", "讲义2", "" }, tab.TabPages.Cast<TabPage>().Select(p => p.Text));
+            }
+        }
+
+        [Fact]
         public void MainPageButton_ShowsMouseOverThenMouseDownImage()
         {
             using (FrmMain form = new FrmMain())
