@@ -32,6 +32,10 @@ namespace CYTAVIO.Authware.Controller
         /// 视图模型：录制课件。
         /// </summary>
         public CYTAVIO.Authware.ViewModel.ViewClassRecordAdd Model { get; set; }  
+        /// <summary>
+        /// 保存目录：每次开始录制都在其下新建一个目录。
+        /// </summary>
+        private string saveRoot;
 
         #region 构造函数。
         /// <summary>
@@ -66,7 +70,8 @@ namespace CYTAVIO.Authware.Controller
             });
             VideoRecorder.RecordError += new RecordErrorHandler((string msg) =>
             {
-                // Unlike state changes, errors have no disposal check before Invoke.
+                // Errors after the form is gone are dropped, as state changes are.
+                if (Form.IsDisposed || Form.Disposing) return;
                 if (Form.InvokeRequired)   //异步调用Windows控件 
                 {
                     Form.Invoke(new ControlInvoke(() =>
@@ -121,15 +126,15 @@ namespace CYTAVIO.Authware.Controller
         /// <returns>开始成功=true，异常=false。</returns>
         public bool BeginRecordClass()
         {
-            // A 17-digit stamp down to milliseconds gives each start its own folder.
-            // Model.SavePath must already end with a separator.
-            string SavePath = Model.SavePath + System.DateTime.Now.ToString("yyyyMMddHHmmssfff") + "\\";
+            // A 17-digit stamp down to milliseconds gives each start its own folder in the save
+            // folder that the model held at the first start, which must end with a separator.
+            if (saveRoot == null) saveRoot = Model.SavePath;
+            string SavePath = saveRoot + System.DateTime.Now.ToString("yyyyMMddHHmmssfff") + "\\";
             if (!Directory.Exists(SavePath))
             {
                 Directory.CreateDirectory(SavePath);
             }
-            // The model now points at the new folder, so a later call creates its folder inside
-            // this one.
+            // The model now points at the new folder; a later call still starts from saveRoot.
             Model.SavePath = SavePath;
             VideoRecorder.SavePath = SavePath;
 
@@ -277,12 +282,16 @@ namespace CYTAVIO.Authware.Controller
             string htmlFileName = DateTime.Now.ToString("yyyyMMddHHmmssfff") + ".htm";
             try
             {
-                // Every "{0}" in the template becomes filePath. Write errors are ignored and the
-                // browser still navigates.
+                // Every "{0}" in the template becomes filePath. A page that can't be written opens
+                // no tab.
                 File.WriteAllText(Application.StartupPath + "\\web\\WareBoard\\" + htmlFileName, Properties.Resources.HTMLHandout.Replace("{0}", filePath));
                 Utility.Utility.UsedFileList.Add(Application.StartupPath + "\\web\\WareBoard\\" + htmlFileName);
             }
-            catch { }
+            catch
+            {
+                FrmAlert.Show("讲义加载失败！");
+                return;
+            }
 
             // The local port 18942 serves the web folder, so WareBoard here matches the folder
             // written above.

@@ -57,6 +57,21 @@ namespace CYTAVIO.Authware.Tests
         }
 
         [Fact]
+        public void RecordErrorAfterTheWindowIsClosedIsDropped()
+        {
+            ControllerClassRecord record = Open(null);
+            record.Form.Show();
+            record.Form.Dispose();
+            Directory.CreateDirectory(record.Model.SavePath);
+            record.VideoRecorder.SavePath = record.Model.SavePath;
+            record.VideoRecorder.AudioDevice = "USB 麦克风";
+            ManualResetEventSlim failed = new ManualResetEventSlim();
+            record.VideoRecorder.RecordError += m => failed.Set();
+            record.VideoRecorder.BeginRecord();
+            Assert.True(failed.Wait(10000));
+        }
+
+        [Fact]
         public void HandoutFromWordNeedsOfficeAndPdfOpensATab()
         {
             string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
@@ -65,24 +80,37 @@ namespace CYTAVIO.Authware.Tests
             File.WriteAllText(doc, "no office here");
             File.WriteAllText(pdf, "%PDF-1.4\n%%EOF\n");
 
-            using (var dialogs = new Dialogs(form => form.DialogResult = DialogResult.OK))
+            // The handout pages go into web\WareBoard of the program folder, here the test runner's.
+            string web = Path.Combine(Application.StartupPath, "web");
+            bool madeWeb = !Directory.Exists(web);
+            Directory.CreateDirectory(Path.Combine(web, "WareBoard"));
+            try
             {
-                // The window opens Model.HandoutFileName on load, as after FrmClassRecordAdd.
-                ControllerClassRecord word = Open(doc);
-                word.Form.Show();
-                TabControl tab = (TabControl)word.Form.Controls.Find("tabBoard", true)[0];
-                Assert.Single(tab.TabPages);
-                Assert.Contains("讲义转换失败", dialogs.Seen.Single());
-                word.Form.Dispose();
+                using (var dialogs = new Dialogs(form => form.DialogResult = DialogResult.OK))
+                {
+                    // The window opens Model.HandoutFileName on load, as after FrmClassRecordAdd.
+                    ControllerClassRecord word = Open(doc);
+                    word.Form.Show();
+                    TabControl tab = (TabControl)word.Form.Controls.Find("tabBoard", true)[0];
+                    Assert.Single(tab.TabPages);
+                    Assert.Contains("讲义转换失败", dialogs.Seen.Single());
+                    word.Form.Dispose();
 
-                ControllerClassRecord record = Open(pdf);
-                record.Form.Show();
-                tab = (TabControl)record.Form.Controls.Find("tabBoard", true)[0];
-                Assert.Equal(2, tab.TabPages.Count);
-                Assert.Equal((int)TabPageType.Board, tab.SelectedTab.Tag);
-                Assert.Equal("handout", tab.SelectedTab.Name);
-                Assert.Single(dialogs.Seen);
-                record.Form.Dispose();
+                    ControllerClassRecord record = Open(pdf);
+                    record.Form.Show();
+                    tab = (TabControl)record.Form.Controls.Find("tabBoard", true)[0];
+                    Assert.Equal(2, tab.TabPages.Count);
+                    Assert.Equal((int)TabPageType.Board, tab.SelectedTab.Tag);
+                    Assert.Equal("handout", tab.SelectedTab.Name);
+                    Assert.Single(dialogs.Seen);
+                    // The handout page that the tab shows is written into web\WareBoard.
+                    Assert.Contains(".swf\"", File.ReadAllText(Directory.GetFiles(Path.Combine(web, "WareBoard"), "*.htm").Single()));
+                    record.Form.Dispose();
+                }
+            }
+            finally
+            {
+                if (madeWeb) Directory.Delete(web, true);
             }
         }
     }
