@@ -57,7 +57,7 @@ namespace CYTAVIO.Authware.Controller
                 Version version = new Version(s);
                 string str3 = node2.InnerText;
                 Version version2 = new Version(str3);
-                if (((version.Major > version2.Major) || (version.Minor > version2.Minor)) || ((version.Build > version2.Build) || (version.Revision > version2.Revision)))
+                if (version > version2)
                 {
                     this.FileLists = new List<ViewUpdate.UpdateFile>();
                     XmlNodeList list = document.SelectNodes("root/files/file");
@@ -153,6 +153,11 @@ namespace CYTAVIO.Authware.Controller
                     flag = true;
                     flag2 = MoveFileEx(Application.StartupPath + @"\update" + file2.FilePath, Application.StartupPath + file2.FilePath, MoveFileFlags.ReplaceExisting | MoveFileFlags.DelayUntilReboot);
                     flag2.ToString();
+                    if (!flag2)
+                    {
+                        this.Model.NotifyInfo = "替换文件" + file2.FileName + "失败";
+                        return;
+                    }
                 }
             }
             File.Copy(Application.StartupPath + @"\update\version.xml", Application.StartupPath + @"\version.xml", true);
