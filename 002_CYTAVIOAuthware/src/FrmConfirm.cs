@@ -224,7 +224,9 @@ namespace CYTAVIO.Authware
             frm.GetCheckBoxValue += func;
             // Keeps the prompt above other windows while it waits.
             frm.TopMost = true;
-            return frm.ShowDialog();
+            DialogResult result = frm.ShowDialog();
+            frm.Dispose();
+            return result;
         }
 
         /// <summary>

@@ -104,6 +104,7 @@ namespace CYTAVIO.Authware.Controller
                     confirm.VideoPath = add.Model.RecordVideoFilePath;
                     if (confirm.ShowDialog() == DialogResult.Cancel)
                     {
+                        confirm.Dispose();
                         try
                         {
                             File.Delete(add.Model.RecordVideoFilePath);
@@ -122,6 +123,7 @@ namespace CYTAVIO.Authware.Controller
                     }
                     else
                     {
+                        confirm.Dispose();
                         FrmProcess process = new FrmProcess();
                         process.Model = add.Model;
                         if (process.ShowDialog() == DialogResult.OK)
@@ -143,6 +145,7 @@ namespace CYTAVIO.Authware.Controller
                             }
                             confirm2.Dispose();
                         }
+                        process.Dispose();
                     }
                 }
                 else
@@ -199,6 +202,7 @@ namespace CYTAVIO.Authware.Controller
             {
                 controller.Form.ShowDialog();
             }
+            controller.Form.Dispose();
         }
 
         public void ShowUpload(DataModel.UploadWare item)

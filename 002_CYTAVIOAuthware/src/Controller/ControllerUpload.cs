@@ -153,6 +153,7 @@ namespace CYTAVIO.Authware.Controller
                 if (!WebProxy.CheckWareExists(Model.RemoteWareID))
                 {
                     FrmAlert.Show("该视频在线上已经不存在");
+                    Form.IsUploading = false;
                     return;
                 }
             }
