@@ -75,9 +75,13 @@ namespace CYTAVIO.Authware.DataAccess
                 // WareID is bound as a Guid, so it must match the type stored in
                 // UploadWareDetail.WareID for the NOT IN filter to exclude anything.
                 param.Add("$WareID", wareID);
-                // The parameterised ExecuteTable returns null when the query fails, so a failed
-                // query reaches this loop as a null table.
+                // The parameterised ExecuteTable returns null when the query fails, which gives
+                // an empty list.
                 System.Data.DataTable dt = helper.ExecuteTable(GETVIDEOLISTNOTWARE_SQL, param);
+                if (dt == null)
+                {
+                    return itemList;
+                }
                 foreach (System.Data.DataRow row in dt.Rows)
                 {
                     

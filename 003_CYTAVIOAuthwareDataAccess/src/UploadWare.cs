@@ -182,9 +182,8 @@ namespace CYTAVIO.Authware.DataAccess
                 // UploadStatus 1 together with UploadStep 7 marks the finished state that the list
                 // and delete queries test for.
                 bool update_result = helper.ExecuteNonQuery(OVERWARE_SQL, param)>0;
-                // This returns false when the ware has no detail rows at all, even though the ware
-                // row itself was marked finished.
-                bool update_result_detail = helper.ExecuteNonQuery(OVERWAREDETAIL_SQL, param)>0;
+                // A ware with no detail rows updates none of them, which still counts as success.
+                bool update_result_detail = helper.ExecuteNonQuery(OVERWAREDETAIL_SQL, param)>=0;
                 return update_result && update_result_detail;
             }
         }
