@@ -52,6 +52,7 @@ namespace CYTAVIO.Authware.VideoRecord
                     Index = i,
                     Name = capDevices[i].Name
                 });
+                capDevices[i].Dispose();
             }
             return videeList;
         }
@@ -80,6 +81,11 @@ namespace CYTAVIO.Authware.VideoRecord
             if (capDevices.Length > capIndex)
             {
                 theDevice = capDevices[capIndex];
+                // The other devices are released; theDevice is released by CloseCapture.
+                foreach (DsDevice device in capDevices)
+                {
+                    if (device != theDevice) device.Dispose();
+                }
             }
             else
             {
@@ -255,9 +261,10 @@ namespace CYTAVIO.Authware.VideoRecord
             {
                 Marshal.ReleaseComObject(this.m_FilterGraph); this.m_FilterGraph = null;
             }
-            // The device object is only dropped; it holds no COM reference released here.
+            // Disposing the device releases its moniker.
             if (theDevice != null)
             {
+                theDevice.Dispose();
                 theDevice = null;
             }
             if (this.capFilter != null)
@@ -307,6 +314,8 @@ namespace CYTAVIO.Authware.VideoRecord
             // Release COM objects
             Marshal.FreeCoTaskMem(caGUID.pElems);
             Marshal.ReleaseComObject(pProp);
+            // QueryPinInfo hands back a counted reference to the pin's filter.
+            DsUtils.FreePinInfo(pInfo);
         }
 
         /// <summary> 显示属性页 </summary>

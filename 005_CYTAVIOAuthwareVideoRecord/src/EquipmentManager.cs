@@ -16,6 +16,7 @@ namespace CYTAVIO.Authware.VideoRecord
             for (int i = 0; i < devices.Length; i++)
             {
                 audioList.Add(new Equipment() { Index = i, Name = devices[i].Name });
+                devices[i].Dispose();
             }
             return audioList;
         }

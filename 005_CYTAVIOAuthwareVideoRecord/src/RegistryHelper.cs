@@ -42,10 +42,10 @@ namespace CYTAVIO.Authware.VideoRecord
             string _setting = string.Empty;
 			try
 			{
-                // A missing key or value throws here and is caught below, so an absent setting
-                // reads as an empty string.
+                // A missing key throws here and is caught below, and a missing value reads as its
+                // default, so an absent setting reads as an empty string.
                 RegistryKey hKeyLocal = Registry.CurrentUser.OpenSubKey(registryPath);//读取注册表，OpenReadOnly表示只读
-				_setting = hKeyLocal.GetValue(name).ToString();
+				_setting = hKeyLocal.GetValue(name, string.Empty).ToString();
 				hKeyLocal.Close();
 			}
 			catch

@@ -33,7 +33,7 @@ namespace DirectShowLib
     public enum VfwCompressDialogs { Config = 1 }
 
     /// <summary>A capture device: the camera or the microphone.</summary>
-    public class DsDevice
+    public class DsDevice : IDisposable
     {
         public IMoniker Mon { get; private set; }
         public string Name { get; private set; }
@@ -41,6 +41,13 @@ namespace DirectShowLib
         public static DsDevice[] GetDevicesOfCat(Guid category)
         {
             return new[] { new DsDevice { Name = category == FilterCategory.AudioInputDevice ? "Microphone" : "Camera" } };
+        }
+
+        /// <summary>Releases the device's moniker.</summary>
+        public void Dispose()
+        {
+            if (Mon != null) Marshal.ReleaseComObject(Mon);
+            Mon = null;
         }
     }
 
@@ -65,6 +72,12 @@ namespace DirectShowLib
         {
             if (media.formatPtr != IntPtr.Zero) Marshal.FreeCoTaskMem(media.formatPtr);
             media.formatPtr = IntPtr.Zero;
+        }
+
+        /// <summary>Releases the filter reference that QueryPinInfo handed back.</summary>
+        public static void FreePinInfo(PinInfo pinInfo)
+        {
+            if (pinInfo.filter != null) Marshal.ReleaseComObject(pinInfo.filter);
         }
 
         /// <summary>Fills media with an RGB24 640x480 VideoInfo format in newly allocated memory.</summary>
@@ -106,7 +119,7 @@ namespace DirectShowLib
         public BitmapInfoHeader BmiHeader;
     }
 
-    public struct PinInfo { public string name; }
+    public struct PinInfo { public IBaseFilter filter; public string name; }
     public struct FilterInfo { public string achName; public IFilterGraph pGraph; }
     public struct DsCAUUID { public int cElems; public IntPtr pElems; }
 
